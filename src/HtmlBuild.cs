@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using WinHtmlEditor;
 using mshtml;
-using NetSpell.SpellChecker.Dictionary;
-using SpecialFind;
 using Microsoft.Win32.SafeHandles;
 using System.Security.Principal;
 using System.Security.Permissions;
