@@ -26,10 +26,10 @@ namespace WinHtmlEditor
             InitColors();
             textEditor.AutoCOrder = Order.PerformSort;
             htmlEditorControl1.Focus();
+            TidyOptions();
             // Round-trips the empty body through the BodyHTML getter, so the design view starts
             // with the wrapped, tidied document.
             htmlEditorControl1.BodyHtml = BodyHTML;
-            TidyOptions();
         }
 
         /// <summary>
