@@ -198,7 +198,7 @@ namespace WinHtmlEditor
             textEditor.Margins[2].Width = 20;
 
             // Set colors for all folding markers
-            for (int i = 25; i <= 31; i++)
+            for (int i = Marker.FolderEnd; i <= Marker.FolderOpen; i++)
             {
                 textEditor.Markers[i].SetForeColor(SystemColors.ControlLightLight);
                 textEditor.Markers[i].SetBackColor(SystemColors.ControlDark);
