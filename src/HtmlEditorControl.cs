@@ -8,7 +8,7 @@ namespace WinHtmlEditor
     public partial class HtmlEditorControl : UserControl
     {
         // The document being edited; wb only shows its body.
-        private readonly IHTMLDocument2 document = (IHTMLDocument2)new HTMLDocument();
+        private readonly IHTMLDocument2 document = new HTMLDocument();
 
         public HtmlEditorControl()
         {
