@@ -40,7 +40,7 @@ namespace mshtml
 
     public interface IHTMLDocument3
     {
-        IHTMLElementCollection getElementsByTagName(string v);
+        IHTMLElementCollection getElementsByTagName(string tagName);
     }
 
     public class HTMLDocument : IHTMLDocument2, IHTMLDocument3
@@ -66,7 +66,7 @@ namespace mshtml
 
         public void close() => document = new HtmlParser().ParseDocument(written.ToString());
 
-        public IHTMLElementCollection getElementsByTagName(string v) => new HTMLElementCollection(document.GetElementsByTagName(v));
+        public IHTMLElementCollection getElementsByTagName(string tagName) => new HTMLElementCollection(document.GetElementsByTagName(tagName));
     }
 
     internal class HTMLElement : IHTMLElement
